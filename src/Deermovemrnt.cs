@@ -1,0 +1,47 @@
+using UnityEngine;
+using UnityEngine.AI;
+public class Deermovemrnt : MonoBehaviour {
+    NavMeshAgent mynavmesh;
+    public GameObject[] deerwayout;
+    public int waypointcounter;
+    public float dectdistance;
+    public static bool shoottoder;
+    bool idelsdder;
+    float distacedect;
+    Animation deeranimation;
+    public string generaidelanim;
+    void Start () {
+        mynavmesh = GetComponent<NavMeshAgent>();
+        deeranimation = GetComponent<Animation>();
+    }
+	void Update () {
+        if (waypointcounter < 3)
+        {
+            distacedect = Vector3.Distance(transform.position, deerwayout[waypointcounter].transform.position);
+            mynavmesh.SetDestination(deerwayout[waypointcounter].transform.position);
+            transform.LookAt(deerwayout[waypointcounter].transform.position);
+            if (distacedect <= dectdistance && !shoottoder && waypointcounter < 3)
+            {
+                waypointcounter++;
+            }
+        }
+        if (shoottoder)
+        {
+            waypointcounter = 2; 
+            deeranimation.Play("run", PlayMode.StopAll);
+            mynavmesh.speed = 3;
+        }
+        if (waypointcounter == 1 && !idelsdder && !shoottoder)
+        {
+            mynavmesh.speed = 0;
+            deeranimation.Play(generaidelanim, PlayMode.StopAll);
+            Invoke("Dearwalk", 15);
+        }
+    }
+    void Dearwalk()
+    {
+        mynavmesh.speed = 1; 
+        deeranimation.Play("walk", PlayMode.StopAll);
+        idelsdder = true;
+    }
+}

@@ -1,0 +1,26 @@
+using UnityEngine;
+ 
+public class looakatt : MonoBehaviour {
+    Transform playerger;
+	void Start () {
+        playerger = GameObject.FindGameObjectWithTag("Player").transform;
+    }
+	
+	
+	void Update () {
+        Vector3 yes = new Vector3(playerger.position.x, transform.position.y, playerger.position.z);
+        transform.LookAt(yes);
+        transform.LookAt(yes);
+    }
+    public GameObject instraction;
+    public GameObject fadein;
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.tag == "Player")
+        {
+            other.gameObject.GetComponent<CharacterController>().enabled = false;
+            other.gameObject.GetComponent<FPSController>().enabled = false ;
+            instraction.SetActive(true);
+        }
+    }
+}

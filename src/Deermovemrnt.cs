@@ -36,6 +36,7 @@ public class Deermovemrnt : MonoBehaviour {
             mynavmesh.speed = 0;
             deeranimation.Play(generaidelanim, PlayMode.StopAll);
             Invoke("Dearwalk", 15);
+            idelsdder = true;
         }
     }
     void Dearwalk()

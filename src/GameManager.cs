@@ -397,8 +397,10 @@ public class GameManager : MonoBehaviour {
                 PlayerPrefs.SetInt("isnext", 1);  
                 break;
             case "RateUs":
+                Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.safarianimalhunter");
                 break;
             case "Rewarded":  
+                AdsManager.Instance.ShowUnityRewardedAdd();
                 break;
             case "Resume": 
                 player1.SetActive(true);

@@ -132,7 +132,7 @@ public class GameManager : MonoBehaviour {
         }
         if (countdownTime > 0 && onceagin)
         {
-            countdownTime -= Time.deltaTime;
+            countdownTime = Mathf.Max(countdownTime - Time.deltaTime, 0);
             int minutes = Mathf.FloorToInt(countdownTime / 60);
             int seconds = Mathf.FloorToInt(countdownTime - minutes * 60);
 

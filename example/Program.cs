@@ -38,8 +38,7 @@ public static class Program
                 return $"{named.name} {named.transform.position} {(named.activeInHierarchy ? "active" : "inactive")}"
                     + $" clip {named.GetComponent<Animation>()?.playing} speed {named.GetComponent<NavMeshAgent>()?.speed}";
             case "level":
-                Button button = Host.Find("Level" + words[1]).GetComponent<Button>();
-                if (button.interactable) button.onClick();
+                if (Host.Find("Level" + words[1])?.GetComponent<Button>() is Button button && button.interactable) button.onClick();
                 break;
             case "aim":
                 GameObject.FindGameObjectWithTag("Player").transform.LookAt(named.transform.position);
@@ -48,7 +47,7 @@ public static class Program
                 named.transform.position = new Vector3(Number(words[2]), Number(words[3]), Number(words[4]));
                 break;
             case "ok":
-                Host.Find("IntroCamera").GetComponent<camra>().okbtn();
+                Host.Find("IntroCamera")?.GetComponent<camra>().okbtn();
                 break;
             default:
                 if (Application.loadedLevel == 1) MenuManager._instance.MainMenubtn(words[0]);

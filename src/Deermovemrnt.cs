@@ -5,9 +5,9 @@ public class Deermovemrnt : MonoBehaviour {
     public GameObject[] deerwayout;
     public int waypointcounter;
     public float dectdistance;
-    public static bool shoottoder;
-    bool idelsdder;
-    float distacedect;
+    public static bool shotFired;
+    bool idleStarted;
+    float waypointDistance;
     Animation deeranimation;
     public string generaidelanim;
     void Start () {
@@ -17,32 +17,32 @@ public class Deermovemrnt : MonoBehaviour {
 	void Update () {
         if (waypointcounter < 3)
         {
-            distacedect = Vector3.Distance(transform.position, deerwayout[waypointcounter].transform.position);
+            waypointDistance = Vector3.Distance(transform.position, deerwayout[waypointcounter].transform.position);
             mynavmesh.SetDestination(deerwayout[waypointcounter].transform.position);
             transform.LookAt(deerwayout[waypointcounter].transform.position);
-            if (distacedect <= dectdistance && !shoottoder && waypointcounter < 3)
+            if (waypointDistance <= dectdistance && !shotFired && waypointcounter < 3)
             {
                 waypointcounter++;
             }
         }
-        if (shoottoder)
+        if (shotFired)
         {
             waypointcounter = 2; 
             deeranimation.Play("run", PlayMode.StopAll);
             mynavmesh.speed = 3;
         }
-        if (waypointcounter == 1 && !idelsdder && !shoottoder)
+        if (waypointcounter == 1 && !idleStarted && !shotFired)
         {
             mynavmesh.speed = 0;
             deeranimation.Play(generaidelanim, PlayMode.StopAll);
             Invoke("Dearwalk", 15);
-            idelsdder = true;
+            idleStarted = true;
         }
     }
     void Dearwalk()
     {
         mynavmesh.speed = 1; 
         deeranimation.Play("walk", PlayMode.StopAll);
-        idelsdder = true;
+        idleStarted = true;
     }
 }

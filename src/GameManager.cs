@@ -26,9 +26,9 @@ public class GameManager : MonoBehaviour {
     public int[] bulletclips;
     void Start()
     {
-        onceagin = false;
-        Deermovemrnt.shoottoder = false;
-        Deermov1.shoottoder = false;
+        countdownStarted = false;
+        Deermovemrnt.shotFired = false;
+        Deermov1.shotFired = false;
         switch (PlayerPrefs.GetInt("Usecar"))
         {
             case 0:
@@ -93,7 +93,7 @@ public class GameManager : MonoBehaviour {
                 break;
         }
         player = GameObject.FindGameObjectWithTag("Player");
-        ancetime = true;
+        popupOnce = true;
         gunscripts = FindObjectOfType<GunHanddle>();
         mainmenuaudiogm = gameObject.GetComponent<AudioSource>();
         CallOnce = true;
@@ -112,11 +112,11 @@ public class GameManager : MonoBehaviour {
     public Text bulletcounter;
     Gun gun;
     public GameObject[] popup;
-    bool ancetime;
+    bool popupOnce;
     string niceTime;
     public Text timertext;
     public GameObject player1;
-    public static bool onceagin;
+    public static bool countdownStarted;
     void Update()
     {
         Stag = GameObject.FindGameObjectsWithTag("Stag");
@@ -130,7 +130,7 @@ public class GameManager : MonoBehaviour {
                 mainmenuaudiogm.mute = true;
                 break;
         }
-        if (countdownTime > 0 && onceagin)
+        if (countdownTime > 0 && countdownStarted)
         {
             countdownTime = Mathf.Max(countdownTime - Time.deltaTime, 0);
             int minutes = Mathf.FloorToInt(countdownTime / 60);
@@ -138,12 +138,12 @@ public class GameManager : MonoBehaviour {
 
             niceTime = string.Format("{00:00}:{01:00}", minutes, seconds);
         }
-        else if (ancetime && onceagin)
+        else if (popupOnce && countdownStarted)
         {
             popup[0].SetActive(true);
             player1.SetActive(false);
             Invoke("Failedpanel1", 3);
-            ancetime =false;
+            popupOnce =false;
         }
         switch (MenuManager.levelselectionnumber)
         {
@@ -250,12 +250,12 @@ public class GameManager : MonoBehaviour {
         }
         bulletcounter.text = gun.Clip.ToString();
         timertext.text = niceTime;
-        if (gun.Clip == 0 && ancetime)
+        if (gun.Clip == 0 && popupOnce)
         {
             popup[1].SetActive(true);
             player1.SetActive(false);
             Invoke("Failedpanel", 3);
-            ancetime = false;
+            popupOnce = false;
         }
         if (iswin && !isfailed && CallOnce)
         {
@@ -347,7 +347,7 @@ public class GameManager : MonoBehaviour {
     public void Paneldelay1()
     {
         fadein.SetActive(false);
-        onceagin = true;
+        countdownStarted = true;
     }
     public GameObject joystickges;
     public GameObject joustick2;
@@ -409,8 +409,8 @@ public class GameManager : MonoBehaviour {
                 break;
             case "Shooting":
                 gunscripts.Shoot();
-                Deermovemrnt.shoottoder = true;
-                Deermov1.shoottoder = true;
+                Deermovemrnt.shotFired = true;
+                Deermov1.shotFired = true;
                 break;
             case "Zoom":
                 gunscripts.ZoomToggle();

@@ -15,7 +15,7 @@ public class camra : MonoBehaviour {
     void Start () {
         counter = 0;
         levels.gameObject.transform.GetChild(MenuManager.levelselectionnumber-1).gameObject.SetActive(true);
-        StartCoroutine("DoSomething", 5f );
+        StartCoroutine("MoveToNextPoint", 5f );
 	}
 	void Update () {
         if (counter < 5)
@@ -25,12 +25,12 @@ public class camra : MonoBehaviour {
             
         }
     }
-    IEnumerator DoSomething()
+    IEnumerator MoveToNextPoint()
     {
         counter++;
         yield return new WaitForSeconds(5f);
-        StopCoroutine("DoSomething");
-        StartCoroutine("DoSomething", 5f);
+        StopCoroutine("MoveToNextPoint");
+        StartCoroutine("MoveToNextPoint", 5f);
     }
 
     public void okbtn()

@@ -16,17 +16,17 @@ public class duckdetect : MonoBehaviour {
     {
         if (other.gameObject.tag == "Duck")
         {
-            GameManager.onceagin = true;
+            GameManager.countdownStarted = true;
             other.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeAll;
             other.gameObject.GetComponent<Animation>().Play("groundedDeath", PlayMode.StopAll);
             watersplash =  Instantiate(watersplash, other.gameObject.transform.position,other.gameObject.transform.rotation);
-            Invoke("booldely", 1);
+            Invoke("StartCountdown", 1);
             Destroy(other.gameObject, 1);
         }
      
     } 
-    void booldely()
+    void StartCountdown()
     {
-        GameManager.onceagin = true;
+        GameManager.countdownStarted = true;
     }
 }

@@ -16,13 +16,13 @@ public class ducktectterr : MonoBehaviour {
         if (other.gameObject.tag == "Duck")
         {
             other.gameObject.GetComponent<Animation>().Play("groundedDeath", PlayMode.StopAll);
-            Invoke("booldely", 1);
+            Invoke("StartCountdown", 1);
             Destroy(other.gameObject, 1);
         }
      
     }
-    void booldely()
+    void StartCountdown()
     {
-        GameManager.onceagin = true;
+        GameManager.countdownStarted = true;
     }
 }

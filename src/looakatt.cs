@@ -1,14 +1,14 @@
 using UnityEngine;
  
 public class looakatt : MonoBehaviour {
-    Transform playerger;
+    Transform player;
 	void Start () {
-        playerger = GameObject.FindGameObjectWithTag("Player").transform;
+        player = GameObject.FindGameObjectWithTag("Player").transform;
     }
 	
 	
 	void Update () {
-        Vector3 yes = new Vector3(playerger.position.x, transform.position.y, playerger.position.z);
+        Vector3 yes = new Vector3(player.position.x, transform.position.y, player.position.z);
         transform.LookAt(yes);
         transform.LookAt(yes);
     }

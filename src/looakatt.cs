@@ -8,9 +8,7 @@ public class looakatt : MonoBehaviour {
 	
 	
 	void Update () {
-        Vector3 yes = new Vector3(player.position.x, transform.position.y, player.position.z);
-        transform.LookAt(yes);
-        transform.LookAt(yes);
+        transform.LookAt(new Vector3(player.position.x, transform.position.y, player.position.z));
     }
     public GameObject instraction;
     public GameObject fadein;

@@ -46,8 +46,8 @@ public class GameManager : MonoBehaviour {
         }
 
         MissionManager();
-        panelinstr1.gameObject.transform.GetChild(MenuManager.levelselectionnumber - 1).gameObject.SetActive(true);
-        panelinst2.gameObject.transform.GetChild(MenuManager.levelselectionnumber - 1).gameObject.SetActive(true);
+        panelinstr1.transform.GetChild(MenuManager.levelselectionnumber - 1).gameObject.SetActive(true);
+        panelinst2.transform.GetChild(MenuManager.levelselectionnumber - 1).gameObject.SetActive(true);
         switch (MenuManager.levelselectionnumber)
         {
             case 1:
@@ -101,7 +101,7 @@ public class GameManager : MonoBehaviour {
         {
             PlayerPrefs.SetInt("Unlocklevels", 1);
         }
-        levels.gameObject.transform.GetChild(MenuManager.levelselectionnumber-1).gameObject.SetActive(true);
+        levels.transform.GetChild(MenuManager.levelselectionnumber-1).gameObject.SetActive(true);
     }
     AudioSource mainmenuaudiogm;
     bool CallOnce;
@@ -341,8 +341,8 @@ public class GameManager : MonoBehaviour {
             zoombtn.SetActive(false);
         }
         playergunview.SetActive(true);
-        player.gameObject.GetComponent<CharacterController>().enabled = true;
-        player.gameObject.GetComponent<FPSController>().enabled = true;
+        player.GetComponent<CharacterController>().enabled = true;
+        player.GetComponent<FPSController>().enabled = true;
     }
     public void Paneldelay1()
     {

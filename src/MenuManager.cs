@@ -28,7 +28,7 @@ public class MenuManager : MonoBehaviour {
 
         for (int i = 0; i < PlayerPrefs.GetInt("Unlocklevels"); i++)
         {
-            levelunlock.gameObject.transform.GetChild(i).gameObject.GetComponent<Button>().interactable = true;
+            levelunlock.transform.GetChild(i).gameObject.GetComponent<Button>().interactable = true;
         }
 
         if (PlayerPrefs.GetInt("isloading") == 1)

@@ -14,7 +14,7 @@ public class camra : MonoBehaviour {
     public GameObject levels;
     void Start () {
         counter = 0;
-        levels.gameObject.transform.GetChild(MenuManager.levelselectionnumber-1).gameObject.SetActive(true);
+        levels.transform.GetChild(MenuManager.levelselectionnumber-1).gameObject.SetActive(true);
         StartCoroutine("MoveToNextPoint", 5f );
 	}
 	void Update () {

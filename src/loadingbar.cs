@@ -18,9 +18,9 @@ public class loadingbar : MonoBehaviour {
 	void Update () {
         if (once == true)
         {
-            loadingbarsam.gameObject.transform.GetChild(1).gameObject.GetComponent<Image>().fillAmount += 0.1f * Time.deltaTime;
+            loadingbarsam.transform.GetChild(1).gameObject.GetComponent<Image>().fillAmount += 0.1f * Time.deltaTime;
         }
-        if (loadingbarsam.gameObject.transform.GetChild(1).gameObject.GetComponent<Image>().fillAmount == 1)
+        if (loadingbarsam.transform.GetChild(1).gameObject.GetComponent<Image>().fillAmount == 1)
         {
             once = false;
             Application.LoadLevel(Application.loadedLevel + 1);

@@ -35,11 +35,11 @@ public class Deermovemrnt : MonoBehaviour {
         {
             mynavmesh.speed = 0;
             deeranimation.Play(generaidelanim, PlayMode.StopAll);
-            Invoke("Dearwalk", 15);
+            Invoke("DeerWalk", 15);
             idleStarted = true;
         }
     }
-    void Dearwalk()
+    void DeerWalk()
     {
         mynavmesh.speed = 1; 
         deeranimation.Play("walk", PlayMode.StopAll);
